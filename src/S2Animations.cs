@@ -206,7 +206,7 @@ public class S2Animations : MonoBehaviour
 	public void LoadScene2()
 	{
 		// 言語設定状況画像ロード
-		if( d.SYSTEMLANG == GameData.LANG.JP )
+		if( d.SYSTEMLANG == GameData.LANG_JP )
 		{
 			p_make = (SsAnimation)Resources.Load ("export/assets/prog_make_ssa");
 			p_start = (SsAnimation)Resources.Load ("export/assets/prog_start_ssa");

@@ -475,11 +475,11 @@ public class S2Manager : GameScene {
 		SetCollectGauge(collect_bar.sliderValue);
 		SetProgressObj();
 		
-		for(int i = 0; i < Child.CHILDMAX; i++)
+		for(int i = 0; i < GameData.CHILDMAX; i++)
 			child[i].Init(i, field00[childPos[i]].transform.position);
 
 		if (m_state == MAIN_STATE.NEUTRAL || m_state == MAIN_STATE.COLLECTEND || m_state == MAIN_STATE.NOTOUCH) {
-			for (int i = 0; i < Child.CHILDMAX; i++) {
+			for (int i = 0; i < GameData.CHILDMAX; i++) {
 				SetAction(i);
 			}
 			ghost.StartRun();
@@ -907,22 +907,22 @@ public class S2Manager : GameScene {
 		if(s_state == SUB_STATE.EVENT)
 			return;
 
-		if(target_num[id] == Child.CHILDMAX)
+		if(target_num[id] == GameData.CHILDMAX)
 			return;
 
 		int dest;
 		bool f = false;
 		// During collection only the first PLAYERMAX children may be sent to events. The rest are
 		// busy collecting.
-		int cnt = (m_state == MAIN_STATE.COLLECT) ? PLAYERMAX : Child.CHILDMAX;
+		int cnt = (m_state == MAIN_STATE.COLLECT) ? PLAYERMAX : GameData.CHILDMAX;
 		int start = 0;
 		if (d.OBJLV < 14) {
 			start = 0;
 		} else if (d.OBJLV == 14 || d.OBJLV == 15) {
-			cnt = (m_state == MAIN_STATE.COLLECT) ? PLAYERMAX : Child.CHILDMAX;
+			cnt = (m_state == MAIN_STATE.COLLECT) ? PLAYERMAX : GameData.CHILDMAX;
 			start = 3;
 		} else if (d.OBJLV >= 16) {
-			cnt = (m_state == MAIN_STATE.COLLECT) ? PLAYERMAX : Child.CHILDMAX;
+			cnt = (m_state == MAIN_STATE.COLLECT) ? PLAYERMAX : GameData.CHILDMAX;
 			start = 4;
 		}
 
@@ -1073,7 +1073,7 @@ public class S2Manager : GameScene {
 	public void EventLaxFinish(int id) {
 		// Every child at object id is sent back to the field together. The speed drops 20 per
 		// child index so they do not overlap on the way.
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			if(eventlax[i] == id) {
 				eventlax[i] = -1;
 				start_id[i] = id;
@@ -1113,7 +1113,7 @@ public class S2Manager : GameScene {
 			start_i = 4;
 		}
 
-		for (int i = start_i; i < Child.CHILDMAX; i++) {
+		for (int i = start_i; i < GameData.CHILDMAX; i++) {
 			if (current_id[i] == (int) TARGET.LADDER_B) {
 				current_id[i] = (int) TARGET.LADDER_T;
 			} else if (current_id[i] == (int) TARGET.LADDER_T && route_map[start_id[i], target_id[i], route_index[i]] != (int) TARGET.LADDER_B) {
@@ -1195,7 +1195,7 @@ public class S2Manager : GameScene {
 		} else {
 			start_i = 4;
 		}
-		for(int i = start_i; i < Child.CHILDMAX; i++) {
+		for(int i = start_i; i < GameData.CHILDMAX; i++) {
 			eventlax[i] = -1;
 			start_id[i] = (int) TARGET.FADE;
 			target_id[i] = (int) TARGET.FIELD;
@@ -1263,7 +1263,7 @@ public class S2Manager : GameScene {
 			ForcedStopChild(3);
 		}
 
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoInactive();
 		}
 
@@ -1326,7 +1326,7 @@ public class S2Manager : GameScene {
 	}
 
 	void StartChildAction() {
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			if(d.OBJLV == 14) {
 				if(i == 1 || i == 2) {
 					child[i].DoInactive();
@@ -1416,7 +1416,7 @@ public class S2Manager : GameScene {
 		lax_event5.SetActive(false);
 
 		mainMenu.SetActive(false);
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoInactive();
 		}
 
@@ -1443,7 +1443,7 @@ public class S2Manager : GameScene {
 		lax_event4.SetActive(false);
 		lax_event5.SetActive(false);
 		
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoInactive();
 		}
 
@@ -1726,7 +1726,7 @@ public class S2Manager : GameScene {
 		// Children stay active only when the scenario level equals 10. That is the case that
 		// starts the ending coroutine.
 		if(d.LV != NUMBERNULL) {
-			for(int i = 0; i < Child.CHILDMAX; i++) {
+			for(int i = 0; i < GameData.CHILDMAX; i++) {
 				child[i].DoInactive();
 			}
 		}
@@ -1757,7 +1757,7 @@ public class S2Manager : GameScene {
 		diary.DispDiary(1);
 		ChangeObjLevel();
 
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoActive();
 		}
 		
@@ -1853,7 +1853,7 @@ public class S2Manager : GameScene {
 		PlayerPrefs.Save();
 		effect.InitEffect();
 		
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoActive();
 		}
 		
@@ -2383,7 +2383,7 @@ public class S2Manager : GameScene {
 	void E_SetStorm() {
 		// The object level is changed only for the ending visuals. EndingFin later resets it to 0.
 		d.OBJLV = 18;
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoInactive();
 		}
 		
@@ -2402,14 +2402,14 @@ public class S2Manager : GameScene {
 		StartChildAction();
 		effect.StopStorm();
 
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoActive();
 			SetAction(i);
 		}
 	}
 
 	void E_SetDown() {
-		for(int i = 0; i < Child.CHILDMAX; i++) {
+		for(int i = 0; i < GameData.CHILDMAX; i++) {
 			child[i].DoInactive();					
 		}
 		objLeafF.SetActive(false);
