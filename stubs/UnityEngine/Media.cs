@@ -23,11 +23,12 @@ namespace UnityEngine
     {
         internal List<AnimationClip> clips = new List<AnimationClip>();
         public AnimationClip clip;
-        AnimationClip playing;
+        AnimationClip playing, last;
         float time;
 
         public bool isPlaying { get { return playing != null; } }
-        public string current { get { return playing == null ? null : playing.name; } }
+        /// <summary>The clip playing, or the one that played last and left its end pose.</summary>
+        public string current { get { return last == null ? null : last.name + (playing == null ? " (ended)" : ""); } }
 
         public void AddClip(AnimationClip c, string newName)
         {
@@ -43,7 +44,7 @@ namespace UnityEngine
         bool Start(AnimationClip c)
         {
             if (c == null) return false;
-            playing = c;
+            playing = last = c;
             time = 0;
             Fire(-1);
             return true;
