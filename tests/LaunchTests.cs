@@ -24,7 +24,7 @@ public class LaunchTests
         PlayerPrefs.SetInt(".OBJECTLV", 9);
         PlayerPrefs.SetInt(".SCENARIOLV", 6);
         PlayerPrefs.Save();
-        Phone.Start(o);
+        Play.Restart(o);
         Phone.Run(1);
         Assert.Equal(9, Play.Scene.d.OBJLV);
         Assert.Equal(6, Play.Scene.d.LV);
@@ -33,7 +33,7 @@ public class LaunchTests
 
         o.deleteAll = true;
         o.japanese = true;
-        Phone.Start(o);
+        Play.Restart(o);
         Phone.Run(1);
         Assert.Equal(0, Play.Scene.d.OBJLV);
         Assert.Equal(0, PlayerPrefs.GetInt(".SCENARIOLV", 9));

@@ -11,26 +11,36 @@ static class Play
 {
     public static StringWriter Output;
 
-    /// <summary>Starts the game; the data folder is new unless one is given.</summary>
-    public static Options Start(Options o = null)
+    /// <summary>Starts the game on a new data folder, with the options set as given.</summary>
+    public static Options Start(Action<Options> set = null)
     {
-        o = o ?? new Options { data = Path.Combine(Path.GetTempPath(), "treehouse-" + Guid.NewGuid().ToString("N")) };
+        var o = new Options { data = Path.Combine(Path.GetTempPath(), "treehouse-" + Guid.NewGuid().ToString("N")) };
+        if (set != null) set(o);
+        Restart(o);
+        return o;
+    }
+
+    public static void Restart(Options o)
+    {
         Output = new StringWriter();
         Console.SetOut(Output);
         UnityEngine.Random.InitState(1);
         Phone.Start(o);
+    }
+
+    /// <summary>Starts the game after the opening, with these saved values, as a later launch finds them.</summary>
+    public static Options StartWith(Action<Options> set, params (string key, int value)[] saved)
+    {
+        Options o = Start(set);
+        PlayerPrefs.SetInt(".INITGAME", 1);
+        foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+        PlayerPrefs.Save();
+        Restart(o);
+        Phone.Run(0.5f);
         return o;
     }
 
-    /// <summary>Starts the game with these saved values, as a later launch finds them.</summary>
-    public static Options StartWith(params (string key, int value)[] saved)
-    {
-        Options o = Start();
-        foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
-        PlayerPrefs.Save();
-        Phone.Start(o);
-        return o;
-    }
+    public static Options StartWith(params (string key, int value)[] saved) { return StartWith(null, saved); }
 
     public static T Get<T>(string name) where T : class
     {
