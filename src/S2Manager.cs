@@ -946,7 +946,7 @@ public class S2Manager : GameScene {
 		// No idle child was found in the first pass, so a random child in range is pulled off its
 		// current route. The search gives up after 6 draws, leaving the request unserved if every
 		// draw hits a child already bound to this target.
-		if(i == cnt) {
+		if(!f) {
 			f = false;
 			int c_cnt = 0;
 			

@@ -72,6 +72,22 @@ public class BuildTests
     }
 
     [Fact]
+    public void APageBuiltInStagesRisesFromTheLastStageToTheNewOne()
+    {
+        Play.StartWith((".S2MAINSTATE", COLLECTEND), (".OBJECTLV", 12), (".SCENARIOLV", 7), (".F_EVENT_DONE7", 1));
+        Phone.Tap("bt_collect");
+        Diary diary = Play.Get<Diary>("diary");
+        Play.Until(() => diary.state == Diary.STATUS.MAKING, 5);
+        Play.Until(() => diary.btBack.isEnabled, 2);
+        Assert.Equal(8, (int)diary.pageNum);
+        Assert.Equal(0.33f, diary.progress_bar.sliderValue, 0.02f);
+        Assert.False(Play.Shown("d_00"));
+        Phone.Run(2);
+        Assert.Equal(0.66f, diary.progress_bar.sliderValue);
+        Assert.Equal(new[] { "number_null", "number_06", "number_06" }, System.Array.ConvertAll(diary.gauge_num, g => g.spriteName));
+    }
+
+    [Fact]
     public void TheSandstormFollowsLevel14AndTheWeatherAndCharactersFollowTheLevel()
     {
         Play.StartWith((".S2MAINSTATE", COLLECTEND), (".OBJECTLV", 13), (".SCENARIOLV", 7), (".F_EVENT_DONE7", 1));

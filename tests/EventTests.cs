@@ -28,6 +28,18 @@ public class EventTests
     }
 
     [Fact]
+    public void ATapSendsOnlyTheLastFreeChildWhenItIsTheOnlyOne()
+    {
+        Play.StartWith((".OBJECTLV", 9), (".SCENARIOLV", 6), (".F_EVENT_DONE6", 1));
+        S2Manager s2m = Play.Scene;
+        for (int i = 0; i < 4; i++) Phone.Tap("event_base");
+        Phone.Run(0.2f);
+        Phone.Tap("event_swing");
+        Phone.Run(0.2f);
+        Assert.Equal(new[] { 1, 1, 1, 1, 8 }, s2m.target_id);
+    }
+
+    [Fact]
     public void DuringACollectionOnlyTheFirstTwoChildrenPlayAndALockedObjectDoesNothing()
     {
         Play.StartWith(x => x.debug = true, (".OBJECTLV", 10), (".SCENARIOLV", 6), (".F_EVENT_DONE6", 1));

@@ -29,7 +29,7 @@ namespace UnityEngine
         /// <summary>Copies a GameObject with its children and components; references inside the copy point at the copy.</summary>
         public static Object Instantiate(Object original)
         {
-            GameObject source = original as GameObject ?? ((Component)original).gameObject;
+            var source = (GameObject)original;
             var map = new Dictionary<object, object>();
             GameObject copy = source.CloneTree(null, map);
             foreach (object o in map.Values)
@@ -37,7 +37,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             copy.AddToScene();
             copy.AwakeTree();
-            return original is GameObject ? copy : (Object)map[original];
+            return copy;
         }
 
         static void Remap(Component c, Dictionary<object, object> map)
@@ -63,11 +63,7 @@ namespace UnityEngine
             }
         }
 
-        public static void Destroy(Object o)
-        {
-            if (o is GameObject go) go.DestroyTree();
-            else if (o is Component c) { c.destroyed = true; c.gameObject.components.Remove(c); }
-        }
+        public static void Destroy(Object o) { ((GameObject)o).DestroyTree(); }
     }
 
     public class GameObject : Object
@@ -88,7 +84,6 @@ namespace UnityEngine
         }
 
         public GameObject gameObject { get { return this; } }
-        public bool activeSelf { get { return active; } }
         public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 
         public void SetActive(bool value)

@@ -54,7 +54,6 @@ namespace UnityEngine
         }
 
         public static int GetInt(string key, int defaultValue) { return Values().TryGetValue(key, out string v) && int.TryParse(v, out int i) ? i : defaultValue; }
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static string GetString(string key, string defaultValue) { return Values().TryGetValue(key, out string v) ? v : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static void SetInt(string key, int value) { Values()[key] = value.ToString(); }
