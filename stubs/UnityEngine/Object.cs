@@ -12,8 +12,6 @@ namespace UnityEngine
         public string name;
         internal bool destroyed;
 
-        public override string ToString() { return name; }
-
         // A destroyed object compares equal to null, as in Unity.
         public static bool operator ==(Object a, Object b)
         {
@@ -74,7 +72,6 @@ namespace UnityEngine
         bool active = true;
         public Transform transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name)
         {
             this.name = name;

@@ -76,7 +76,7 @@ namespace UnityEngine
     /// </summary>
     public static class Resources
     {
-        public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+        static readonly string root = Path.Combine(AppContext.BaseDirectory, "Resources");
         public static readonly Dictionary<string, Func<GameObject>> prefabs = new Dictionary<string, Func<GameObject>>();
         internal static bool loadingPrefab;
         static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
