@@ -79,7 +79,7 @@ namespace Host
 
         static UISprite UiSprite(GameObject go, string spriteName)
         {
-            var s = go.GetComponent<UISprite>() ?? go.AddComponent<UISprite>();
+            var s = go.AddComponent<UISprite>();
             s.spriteName = spriteName;
             return s;
         }

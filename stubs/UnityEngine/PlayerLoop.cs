@@ -103,7 +103,7 @@ namespace UnityEngine
             Time.time += dt;
             Time.frameCount++;
 
-            foreach (GameObject go in Live()) go.AwakeTree();
+            foreach (GameObject go in Live()) if (go.transform.parent == null) go.AwakeTree();
             foreach (MonoBehaviour b in Active())
             {
                 if (b.started || !b.awoken) continue;
