@@ -1277,10 +1277,10 @@ public class S2Animations : MonoBehaviour
 		for( num=0; num<5; num++ )								{	c_default[num] = null;	}
 		c_walk_left=null;		c_walk_right=null;	c_collect_end=null;
 		c_collect_rope=null;	c_collect_wood=null;	c_ladder=null;		c_rain=null;
-		tree_night = null;		tree_storm=null;	tree_down=null;
+		tree_night = null;		tree_storm=null;	tree_down=null;	tree_destroy=null;
 		leaf_night = null;		leaf_storm=null;
-		bg_f_tree_night = null;		bg_f_tree_storm=null;
-		bg_b_tree_night = null;		bg_b_tree_storm=null;
+		bg_f_tree_night = null;		bg_f_tree_storm=null;	bg_f_tree_destroy=null;
+		bg_b_tree_night = null;		bg_b_tree_storm=null;	bg_b_tree_destroy=null;
 
 		// The upper bound 6 must match the size of the action arrays; if an array is resized, this
 		// loop count must change with it.
