@@ -138,15 +138,15 @@ public class Child : GameAbstruct {
         }
         else
         {
-            // One time in three the per-child default pose is shown; otherwise one of the first
-            // eight c_stop entries is picked (the int Range upper bound is exclusive).
+            // One time in three the per-child default pose is shown; otherwise one of the c_stop
+            // entries is picked (the int Range upper bound is exclusive).
             if (Random.Range(0, 3) == 0)
             {
                 _child.Animation = s2m.a.c_default[myIndex];
             }
             else
             {
-                _child.Animation = s2m.a.c_stop[Random.Range(0, 8)];
+                _child.Animation = s2m.a.c_stop[Random.Range(0, S2Animations.C_STOP_MAX)];
             }
         }
         _child.AnimFrame = 0.0f;
@@ -260,7 +260,7 @@ public class Child : GameAbstruct {
     }
 
     /// <summary>
-    /// anim 1 plays the ladder clip whatever the direction. On arrival FadeNotice is raised rather
+    /// anim C_LADDER plays the ladder clip whatever the direction. On arrival FadeNotice is raised rather
     /// than EndActionNotice.
     /// </summary>
     public void Collect(Vector3 dest,int anim,float s)
@@ -271,7 +271,7 @@ public class Child : GameAbstruct {
         speed = s;
 
         _child.hFlip = false;
-        if (anim == 1)
+        if (anim == S2Animations.C_LADDER)
         {
             _child.Animation = s2m.a.c_ladder;
         }
@@ -334,7 +334,7 @@ public class Child : GameAbstruct {
         speed = s;
 
         _child.hFlip = false;
-        if (anim == 1)
+        if (anim == S2Animations.C_LADDER)
         {
             _child.Animation = s2m.a.c_ladder;
         }

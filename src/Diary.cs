@@ -108,8 +108,8 @@ public class Diary : MonoBehaviour {
         audio_s2 = s2.GetComponent<AudioSource>();
 
         s2m = s2.GetComponent<S2Manager>();
-        // Any SYSTEMLANG other than 0 selects the English sprites.
-        if(s2m.d.SYSTEMLANG != 0)
+        // Any SYSTEMLANG other than LANG_JP selects the English sprites.
+        if(s2m.d.SYSTEMLANG != GameData.LANG_JP)
         {
             prog_main.spriteName = "prog_title_en";
             ren_at.sprite = s2m.t.s2_atention;
@@ -172,7 +172,7 @@ public class Diary : MonoBehaviour {
         pDigit000.SetActive(true);
         pDigitPer.SetActive(true);
 
-        if(s2m.d.SYSTEMLANG == 0)
+        if(s2m.d.SYSTEMLANG == GameData.LANG_JP)
         {
             prog_title.spriteName = sprite_obj[(int)pageNum];
         }

@@ -80,16 +80,16 @@ public class EventObj : MonoBehaviour {
 		_eventObj.StartFrame = 0;
 		_eventObj.PlayCount = 0;
 		_eventObj.AnimationFinished = null;
-		// Objects 8 and 9 animate only at certain levels: 8 plays only at OBJLV 18, 9 is paused
-		// only at 17.
-		if( ObjId == 8 )
+		// The sofa and the swing animate only at certain levels: the sofa plays only at OBJLV 18,
+		// the swing is paused only at 17.
+		if( ObjId == (int)S2Animations.OBJID.SOFA )
 		{
 			if( s2m.d.OBJLV == 18 ) {
 				_eventObj.Play();
 			} else {
 				_eventObj.Pause();
 			}
-		} else if( ObjId == 9 ){
+		} else if( ObjId == (int)S2Animations.OBJID.SWING ){
 			if( s2m.d.OBJLV == 17 ) {
 				_eventObj.Pause();
 			} else {

@@ -30,9 +30,9 @@ public class Manager : MonoBehaviour {
         d.DEBUG = debug;
 
         if (Application.systemLanguage == SystemLanguage.Japanese) {
-            d.SYSTEMLANG = 0;
+            d.SYSTEMLANG = GameData.LANG_JP;
         } else {
-            d.SYSTEMLANG = 1;
+            d.SYSTEMLANG = GameData.LANG_EN;
         }
 
         s.initSe();
@@ -74,8 +74,8 @@ public class Manager : MonoBehaviour {
         // イベント・注意メッセージ初期化
         PlayerPrefs.SetInt(".F_EVENT_ID", 0);
 
-        // Clears event flags 0 to 10.
-        for (int i = 0; i < 11; i++) {
+        // Clears the event flag of every scenario level.
+        for (int i = 0; i < GameData.LVMAX; i++) {
             PlayerPrefs.SetInt(".F_EVENT_DONE" + i, 0);
         }
 
@@ -101,31 +101,31 @@ public class Manager : MonoBehaviour {
         SsAnimation anim = null;
 
         //ぶらんこ
-        for (int i = 1; i < 6; i++) {
+        for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
             anim = s2a.LoadActionSwing(i);
             anim = s2a.LoadActionSwingStart(i);
         }
 
         //しかけ箱
-        for (int i = 1; i < 6; i++) {
+        for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
             anim = s2a.LoadActionBox(i);
             anim = s2a.LoadActionBoxStart(i);
         }
 
         //しかけガラス
-        for (int i = 1; i < 6; i++) {
+        for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
             anim = s2a.LoadActionGlass(i);
             anim = s2a.LoadActionGlassStart(i);
         }
 
         //おふろ
-        for (int i = 1; i < 6; i++) {
+        for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
             anim = s2a.LoadActionBath(i);
             anim = s2a.LoadActionBathStart(i);
         }
 
         //ソファ
-        for (int i = 1; i < 6; i++) {
+        for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
             anim = s2a.LoadActionSofa(i);
             anim = s2a.LoadActionSofaStart(i);
         }

@@ -43,17 +43,17 @@ public class S2Animations : MonoBehaviour
 	public SsAnimation c_rain;			// 子供 - 雨
 
 	public const int C_ACTION_MAX = 6;
-	public SsAnimation[] c_box_start =new SsAnimation[6];		// 子供 - 段ボールスタート
-	public SsAnimation[] c_bath_start =new SsAnimation[6];		// 子供 - お風呂スタート
-	public SsAnimation[] c_glass_start =new SsAnimation[6];		// 子供 - ガラススタート
-	public SsAnimation[] c_sofa_start =new SsAnimation[6];		// 子供 - ソファスタート
-	public SsAnimation[] c_swing_start =new SsAnimation[6];		// 子供 - ブランコスタート
+	public SsAnimation[] c_box_start =new SsAnimation[C_ACTION_MAX];		// 子供 - 段ボールスタート
+	public SsAnimation[] c_bath_start =new SsAnimation[C_ACTION_MAX];		// 子供 - お風呂スタート
+	public SsAnimation[] c_glass_start =new SsAnimation[C_ACTION_MAX];		// 子供 - ガラススタート
+	public SsAnimation[] c_sofa_start =new SsAnimation[C_ACTION_MAX];		// 子供 - ソファスタート
+	public SsAnimation[] c_swing_start =new SsAnimation[C_ACTION_MAX];		// 子供 - ブランコスタート
 
-	public SsAnimation[] c_box=new SsAnimation[6];		// 子供 - 段ボール
-	public SsAnimation[] c_bath=new SsAnimation[6];		// 子供 - お風呂
-	public SsAnimation[] c_glass=new SsAnimation[6];	// 子供 - ガラス
-	public SsAnimation[] c_sofa=new SsAnimation[6];		// 子供 - ソファ
-	public SsAnimation[] c_swing=new SsAnimation[6];	// 子供 - ブランコ
+	public SsAnimation[] c_box=new SsAnimation[C_ACTION_MAX];		// 子供 - 段ボール
+	public SsAnimation[] c_bath=new SsAnimation[C_ACTION_MAX];		// 子供 - お風呂
+	public SsAnimation[] c_glass=new SsAnimation[C_ACTION_MAX];	// 子供 - ガラス
+	public SsAnimation[] c_sofa=new SsAnimation[C_ACTION_MAX];		// 子供 - ソファ
+	public SsAnimation[] c_swing=new SsAnimation[C_ACTION_MAX];	// 子供 - ブランコ
 
 	public SsAnimation c_ghost_stop;			// 子供 - ウサギ追っかけ - 止まり
 	public SsAnimation c_ghost_watch;			// 子供 - ウサギ追っかけ - 見守り
@@ -1141,23 +1141,23 @@ public class S2Animations : MonoBehaviour
 		SsAnimation anim = null;
 		// 退避 +++++++++++++++++++
 			// ブランコ
-			for( int i=1; i<6; i++ )
+			for( int i=1; i<C_ACTION_MAX; i++ )
 			{			anim = LoadActionSwing( i );		anim = LoadActionSwingStart( i );		}
 
 			// 段ボール
-			for( int i=1; i<6; i++ )
+			for( int i=1; i<C_ACTION_MAX; i++ )
 			{			anim = LoadActionBox( i );			anim = LoadActionBoxStart( i );		}
 
 			// ガラス
-			for( int i=1; i<6; i++ )
+			for( int i=1; i<C_ACTION_MAX; i++ )
 			{			anim = LoadActionGlass( i );			anim = LoadActionGlassStart( i );		}
 
 			// お風呂
-			for( int i=1; i<6; i++ )
+			for( int i=1; i<C_ACTION_MAX; i++ )
 			{			anim = LoadActionBath( i );			anim = LoadActionBathStart( i );		}
 
 			// ソファ
-			for( int i=1; i<6; i++ )
+			for( int i=1; i<C_ACTION_MAX; i++ )
 			{			anim = LoadActionSofa( i );			anim = LoadActionSofaStart( i );		}
 
 
@@ -1282,23 +1282,19 @@ public class S2Animations : MonoBehaviour
 		bg_f_tree_night = null;		bg_f_tree_storm=null;	bg_f_tree_destroy=null;
 		bg_b_tree_night = null;		bg_b_tree_storm=null;	bg_b_tree_destroy=null;
 
-		// The upper bound 6 must match the size of the action arrays; if an array is resized, this
-		// loop count must change with it.
-		for( num=0; num<6; num++ )	// 子供 - 退避
+		for( num=0; num<C_ACTION_MAX; num++ )	// 子供 - 退避
 		{	c_box_start[num] = null;	c_bath_start[num] = null;	c_glass_start[num] = null;	c_sofa_start[num] = null;	c_swing_start[num] = null;	c_box[num] = null;	c_bath[num] = null;	c_glass[num] = null;	c_sofa[num] = null;	c_swing[num] = null;	}
 
-		for( num=0; num<5; num++ )	{	f_event[num] = null;	}
-		// Loop counts here repeat the array sizes (13, 4, 3) as literals and must be kept in step
-		// with B_BASE_MAX, B_SHADOW_MAX, FENCE_MAX and LADDER_MAX.
-		for( num=0; num<13; num++ )	{	b_base[num] = null;	b_make[num] = null;	}
+		for( num=0; num<F_EVENT_MAX; num++ )	{	f_event[num] = null;	}
+		for( num=0; num<B_BASE_MAX; num++ )	{	b_base[num] = null;	b_make[num] = null;	}
 		b_roof=null;		b_roof_night=null;		b_roof_make=null;
-		for( num=0; num<4; num++ )									{	b_shadow[num] = null;	}
+		for( num=0; num<B_SHADOW_MAX; num++ )									{	b_shadow[num] = null;	}
 		bath=null;		bath_make=null; bath_night=null;		bath_storm=null;
 		box=null;
-		for( num=0; num<3; num++ )	{	fence[num] = null;	fence_make[num] = null;	}
+		for( num=0; num<FENCE_MAX; num++ )	{	fence[num] = null;	fence_make[num] = null;	}
 		fence_night=null;
 		glass=null;		glass_night=null;
-		for( num=0; num<3; num++ )									{	ladder[num] = null;	}
+		for( num=0; num<LADDER_MAX; num++ )									{	ladder[num] = null;	}
 		ladder_make=null;
 		sofa=null;		sofa_make=null; sofa_night=null;
 		swing=null;		swing_make=null;		swing_night=null;		swing_night2=null;		swing_destroy=null;

@@ -365,7 +365,7 @@ public class S2Manager : GameScene {
 
 		myAudio = GetComponent<AudioSource>();
 
-		if (d.SYSTEMLANG != 0) {
+		if (d.SYSTEMLANG != GameData.LANG_JP) {
 			BtSound.spriteName = "bt_alpaca_en";
 			BtShare.spriteName = "bt_tweet_en";
 			BtDiary.spriteName = "bt_diary_en";
@@ -585,9 +585,8 @@ public class S2Manager : GameScene {
 				f = false;
 				ret = childPos[i];
 			} else {
-				// NUMBERNULL is 10, which is also used as the number of field slots here; field00
-				// and field00Chk must have at least 10 entries.
-				int n = Random.Range(0, NUMBERNULL);
+				// field00 and field00Chk must have FIELD00MAX entries.
+				int n = Random.Range(0, GameData.FIELD00MAX);
 				
 				if(field00Chk[n] == -1) {
 					f = false;
@@ -713,14 +712,14 @@ public class S2Manager : GameScene {
 		if(100 <= fullfill_num) {
 			gauge_num[0].spriteName = sprite_num[1];
 		} else {
-			gauge_num[0].spriteName = sprite_num[(int)NUMBERNULL];
+			gauge_num[0].spriteName = sprite_num[NUMBERNULL];
 		}
 
 		string num = fullfill_num.ToString("000");
 		for(int i = 1; i < GAUGEDIGIT; i++) {
 			int n = int.Parse(num.Substring(i,1));
 			if(i == 1 && fullfill_num < 100 && n == 0) {
-				gauge_num[i].spriteName = sprite_num[(int)NUMBERNULL];
+				gauge_num[i].spriteName = sprite_num[NUMBERNULL];
 			} else {
 				gauge_num[i].spriteName = sprite_num[n];
 			}
@@ -886,12 +885,12 @@ public class S2Manager : GameScene {
 	// イベント #####################################################################
 
 	int isLadderAnim(int c_id, int t_id) {
-		int ret = 0;
+		int ret = S2Animations.C_WALK;
 
 		if(c_id == (int)TARGET.LADDER_B && t_id == (int)TARGET.LADDER_T) {
-			ret = 1;
+			ret = S2Animations.C_LADDER;
 		} else if(t_id == (int)TARGET.LADDER_B && c_id == (int)TARGET.LADDER_T) {
-			ret = 1;
+			ret = S2Animations.C_LADDER;
 		}
 
 		return ret;
@@ -1384,15 +1383,15 @@ public class S2Manager : GameScene {
 	}
 
 	/// <summary>
-	/// Returns child i's target slot to FIELD (index 0) and stops it. It does nothing when the
+	/// Returns child i's target slot to FIELD and stops it. It does nothing when the
 	/// child has no target.
 	/// </summary>
 	void ForcedStopChild(int i) {
 		if(target_id[i] != -1) 
 		{
 			target_num[target_id[i]]--;
-			target_num[0]++;
-			current_id[i] = 0;
+			target_num[(int)TARGET.FIELD]++;
+			current_id[i] = (int)TARGET.FIELD;
 			route_index[i] = 0;
 			target_id[i] = -1;
 			child[i].ForcedStop();
@@ -1725,7 +1724,7 @@ public class S2Manager : GameScene {
 
 		// Children stay active only when the scenario level equals 10. That is the case that
 		// starts the ending coroutine.
-		if(d.LV != NUMBERNULL) {
+		if(d.LV != 10) {
 			for(int i = 0; i < GameData.CHILDMAX; i++) {
 				child[i].DoInactive();
 			}
@@ -1825,7 +1824,7 @@ public class S2Manager : GameScene {
 		PlayerPrefs.SetInt(".F_EVENT_ID", 0);
 
 		//イベント管理変数全消し
-		for(int i = 0; i < 11; i++) {
+		for(int i = 0; i < GameData.LVMAX; i++) {
 			PlayerPrefs.SetInt(".F_EVENT_DONE" + i, 0);
 		}
 		PlayerPrefs.SetInt(".F_EVENT_DONE0", 1);
@@ -1867,7 +1866,7 @@ public class S2Manager : GameScene {
 	void OnBtShare() {
 		s.PlayBt(myAudio);
 
-		if(d.SYSTEMLANG == 0) {
+		if(d.SYSTEMLANG == GameData.LANG_JP) {
 			RequestTweet("ぼくらの秘密基地 https://play.google.com/store/apps/details?id=com.example.treehouse&hl=ja");
 		} else {
 			RequestTweet("WonderTreeHouse! https://play.google.com/store/apps/details?id=com.example.treehouse");
