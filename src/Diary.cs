@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Diary menu. pageNum holds a page index in a STATUS-typed field, so values above 2 have no enum
-/// name; every use casts it to int.
+/// Diary menu.
 /// </summary>
 public class Diary : MonoBehaviour {
 
@@ -34,7 +33,7 @@ public class Diary : MonoBehaviour {
     /// Page index 0 to 10, limited by maskBt. It also indexes sprite_obj and the s2m.t page sprite
     /// arrays.
     /// </summary>
-    public STATUS pageNum;
+    public int pageNum;
 
     public UIButton btNext;
     public UIButton btPrev;
@@ -174,11 +173,11 @@ public class Diary : MonoBehaviour {
 
         if(s2m.d.SYSTEMLANG == GameData.LANG_JP)
         {
-            prog_title.spriteName = sprite_obj[(int)pageNum];
+            prog_title.spriteName = sprite_obj[pageNum];
         }
         else
         {
-            prog_title.spriteName = sprite_obj_en[(int)pageNum];
+            prog_title.spriteName = sprite_obj_en[pageNum];
         }
     }
 
@@ -204,20 +203,20 @@ public class Diary : MonoBehaviour {
     public float GetProgNum()
     {
         float r = 1.0f;
-        if (((int)pageNum == 3 && s2m.d.OBJLV == 3)
-        || ((int)pageNum == 4 && s2m.d.OBJLV == 5)
-        || ((int)pageNum == 5 && s2m.d.OBJLV == 7)
-        || ((int)pageNum == 7 && s2m.d.OBJLV == 10))
+        if ((pageNum == 3 && s2m.d.OBJLV == 3)
+        || (pageNum == 4 && s2m.d.OBJLV == 5)
+        || (pageNum == 5 && s2m.d.OBJLV == 7)
+        || (pageNum == 7 && s2m.d.OBJLV == 10))
         {
             r = 0.5f;
         }
-        else if(((int)pageNum == 8 && s2m.d.OBJLV == 12)
-        || ((int)pageNum == 10 && s2m.d.OBJLV == 16))
+        else if((pageNum == 8 && s2m.d.OBJLV == 12)
+        || (pageNum == 10 && s2m.d.OBJLV == 16))
         {
             r = 0.33f;
         }
-        else  if (((int)pageNum == 8 && s2m.d.OBJLV == 13)
-        || ((int)pageNum == 10 && s2m.d.OBJLV == 17))
+        else  if ((pageNum == 8 && s2m.d.OBJLV == 13)
+        || (pageNum == 10 && s2m.d.OBJLV == 17))
         {
             r = 0.66f;
         }
@@ -231,20 +230,20 @@ public class Diary : MonoBehaviour {
     public float GetProgPrevNum()
     {
         float r = 0.0f;
-        if (((int)pageNum == 3 && s2m.d.OBJLV == 4)
-        || ((int)pageNum == 4 && s2m.d.OBJLV == 6)
-        || ((int)pageNum == 5 && s2m.d.OBJLV == 8)
-        || ((int)pageNum == 7 && s2m.d.OBJLV == 11))
+        if ((pageNum == 3 && s2m.d.OBJLV == 4)
+        || (pageNum == 4 && s2m.d.OBJLV == 6)
+        || (pageNum == 5 && s2m.d.OBJLV == 8)
+        || (pageNum == 7 && s2m.d.OBJLV == 11))
         {
             r = 0.5f;
         }
-        else if (((int)pageNum == 8 && s2m.d.OBJLV == 13)
-        || ((int)pageNum == 10 && s2m.d.OBJLV == 17))
+        else if ((pageNum == 8 && s2m.d.OBJLV == 13)
+        || (pageNum == 10 && s2m.d.OBJLV == 17))
         {
             r = 0.33f;
         }
-        else if (((int)pageNum == 8 && s2m.d.OBJLV == 14)
-        || ((int)pageNum == 10 && s2m.d.OBJLV == 18))
+        else if ((pageNum == 8 && s2m.d.OBJLV == 14)
+        || (pageNum == 10 && s2m.d.OBJLV == 18))
         {
             r = 0.66f;
         }
@@ -288,7 +287,7 @@ public class Diary : MonoBehaviour {
         btPrev.isEnabled = false;
         btNext.isEnabled = false;
         // Opens on the latest unlocked page (d.LV) in normal browsing.
-        pageNum = (STATUS)s2m.d.LV;
+        pageNum = s2m.d.LV;
         state = STATUS.NOMAL;
     }
 
@@ -300,7 +299,7 @@ public class Diary : MonoBehaviour {
         btNext.isEnabled = false;
         // Opens on the page of the object being built; ev 0 animates construction, and any other
         // value shows the event.
-        pageNum = (STATUS)makeObjLv2Lv[s2m.d.OBJLV];
+        pageNum = makeObjLv2Lv[s2m.d.OBJLV];
         if (ev == 0)
         {
             state = STATUS.MAKING;
@@ -354,7 +353,7 @@ public class Diary : MonoBehaviour {
     public void MakeMakingPage()
     {
         ColorReset();
-        ren_dlb.sprite = s2m.t.s2_d_label[(int)pageNum];
+        ren_dlb.sprite = s2m.t.s2_d_label[pageNum];
         d_label.SetActive(true);
         de_label.SetActive(false);
         d_01.SetActive(false);
@@ -368,13 +367,13 @@ public class Diary : MonoBehaviour {
     public void MakeEventPage()
     {
         ColorReset();
-        ren_dlb.sprite = s2m.t.s2_d_label[(int)pageNum];
+        ren_dlb.sprite = s2m.t.s2_d_label[pageNum];
         d_label.SetActive(true);
         d_00.SetActive(false);
-        ren_delb.sprite = s2m.t.s2_de_label[(int)pageNum];
+        ren_delb.sprite = s2m.t.s2_de_label[pageNum];
         de_label.SetActive(true);
 
-        ren_01.sprite = s2m.t.s2_d_01[(int)pageNum];
+        ren_01.sprite = s2m.t.s2_d_01[pageNum];
         d_01.SetActive(true);
         ren_02.sprite = s2m.t.s2_de_undisp;
         d_02.SetActive(true);
@@ -400,14 +399,14 @@ public class Diary : MonoBehaviour {
     }
     public void SetMakingText()
     {
-        ren_dlb.sprite = s2m.t.s2_d_label[(int)pageNum];
+        ren_dlb.sprite = s2m.t.s2_d_label[pageNum];
         d_label.SetActive(true);
-        if (s2m.t.s2_de_label[(int)pageNum] != null)
+        if (s2m.t.s2_de_label[pageNum] != null)
         {
             d_00.SetActive(false);
-            ren_delb.sprite = s2m.t.s2_de_label[(int)pageNum];
+            ren_delb.sprite = s2m.t.s2_de_label[pageNum];
             de_label.SetActive(true);
-            ren_01.sprite = s2m.t.s2_d_01[(int)pageNum];
+            ren_01.sprite = s2m.t.s2_d_01[pageNum];
             d_01.SetActive(true);
             ren_02.sprite = s2m.t.s2_de_undisp;
             d_02.SetActive(true);
@@ -432,7 +431,7 @@ public class Diary : MonoBehaviour {
             de_label.SetActive(false);
             d_01.SetActive(false);
             d_02.SetActive(false);
-            ren_00.sprite = s2m.t.s2_d_00[(int)pageNum];
+            ren_00.sprite = s2m.t.s2_d_00[pageNum];
             d_00.SetActive(true);
             s2m.s.PlayFix(audio_s2);
             anim_dmenu.Play("disp_text");
@@ -440,7 +439,7 @@ public class Diary : MonoBehaviour {
     }
     public void SetEventText()
     {
-        ren_02.sprite = s2m.t.s2_d_02[(int)pageNum];
+        ren_02.sprite = s2m.t.s2_d_02[pageNum];
         s2m.s.PlayFix(audio_s2);
         anim_dmenu.Play("disp_text2");
     }
@@ -452,22 +451,22 @@ public class Diary : MonoBehaviour {
         ColorReset();
         // Only pages up to d.LV show their content. Later pages show only the label and a
         // placeholder, and the placeholder is hidden in MAKING mode.
-        if (s2m.d.LV >= (int)pageNum)
+        if (s2m.d.LV >= pageNum)
         {
-            ren_dlb.sprite = s2m.t.s2_d_label[(int)pageNum];
+            ren_dlb.sprite = s2m.t.s2_d_label[pageNum];
             d_label.SetActive(true);
-            if (s2m.t.s2_de_label[(int)pageNum] != null)
+            if (s2m.t.s2_de_label[pageNum] != null)
             {
                 d_00.SetActive(false);
-                ren_delb.sprite = s2m.t.s2_de_label[(int)pageNum];
+                ren_delb.sprite = s2m.t.s2_de_label[pageNum];
                 de_label.SetActive(true);
-                ren_01.sprite = s2m.t.s2_d_01[(int)pageNum];
+                ren_01.sprite = s2m.t.s2_d_01[pageNum];
                 d_01.SetActive(true);
                 // Event text for a page is shown only after the flag stored under this key plus
                 // the page index is set to 1.
-                if (PlayerPrefs.GetInt(".F_EVENT_DONE" + (int)pageNum, 0) == 1)
+                if (PlayerPrefs.GetInt(".F_EVENT_DONE" + pageNum, 0) == 1)
                 {
-                    ren_02.sprite = s2m.t.s2_d_02[(int)pageNum];
+                    ren_02.sprite = s2m.t.s2_d_02[pageNum];
                 }
                 else
                 {
@@ -485,13 +484,13 @@ public class Diary : MonoBehaviour {
                 de_label.SetActive(false);
                 d_01.SetActive(false);
                 d_02.SetActive(false);
-                ren_00.sprite = s2m.t.s2_d_00[(int)pageNum];
+                ren_00.sprite = s2m.t.s2_d_00[pageNum];
                 d_00.SetActive(true);
             }
         }
         else
         {
-            ren_dlb.sprite = s2m.t.s2_d_label[(int)pageNum];
+            ren_dlb.sprite = s2m.t.s2_d_label[pageNum];
             d_label.SetActive(true);
             de_label.SetActive(false);
             d_01.SetActive(false);
@@ -514,7 +513,7 @@ public class Diary : MonoBehaviour {
         else
         {
             // Page 0 has no progress gauge outside MAKING.
-            if ((int)pageNum != 0)
+            if (pageNum != 0)
             {
                 ProgDisp();
             }
@@ -572,7 +571,7 @@ public class Diary : MonoBehaviour {
 
     public void maskBt()
     {
-        if ((int)pageNum == 0)
+        if (pageNum == 0)
         {
             btPrev.isEnabled = false;
         }
@@ -582,10 +581,10 @@ public class Diary : MonoBehaviour {
         }
         // Next is disabled on the last page (10) and on the latest unlocked page, so browsing
         // never goes past d.LV.
-        if ((int)pageNum == 10)
+        if (pageNum == 10)
         {
             btNext.isEnabled = false;
-        } else if((int)pageNum >= s2m.d.LV)
+        } else if(pageNum >= s2m.d.LV)
         {
             btNext.isEnabled = false;
         }else

@@ -62,7 +62,7 @@ public class BuildTests
         Assert.Equal(NEUTRAL, State);
         Diary diary = Play.Get<Diary>("diary");
         Assert.Equal(Diary.STATUS.MAKING, diary.state);
-        Assert.Equal(2, (int)diary.pageNum);
+        Assert.Equal(2, diary.pageNum);
         Play.Until(() => Play.Shown("d_02"), 3);
         Assert.Equal("s2_de_undisp_en", diary.ren_02.sprite.name);
         Play.Until(() => diary.progress_bar.sliderValue == 1f, 5);
@@ -79,7 +79,7 @@ public class BuildTests
         Diary diary = Play.Get<Diary>("diary");
         Play.Until(() => diary.state == Diary.STATUS.MAKING, 5);
         Play.Until(() => diary.btBack.isEnabled, 2);
-        Assert.Equal(8, (int)diary.pageNum);
+        Assert.Equal(8, diary.pageNum);
         Assert.Equal(0.33f, diary.progress_bar.sliderValue, 0.02f);
         Assert.False(Play.Shown("d_00"));
         Phone.Run(2);

@@ -38,7 +38,7 @@ public class MenuTests
         Assert.Equal("s2_d_00_05_en", diary.ren_00.sprite.name);
         Assert.False(Play.Shown("d_02"));
         Phone.Tap("bt_prev");
-        Play.Until(() => (int)diary.pageNum == 4 && Play.Shown("d_02"), 2);
+        Play.Until(() => diary.pageNum == 4 && Play.Shown("d_02"), 2);
         Assert.Equal("s2_de_undisp_en", diary.ren_02.sprite.name);
         Assert.Equal(2, Count("sound: page"));
 
