@@ -94,40 +94,37 @@ public class Manager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Every loaded animation is discarded; the calls only have whatever side effect the loaders
-    /// have.
+    /// Loads every action animation ahead of use; the loaders keep what they load.
     /// </summary>
     private void LoadAll() {
-        SsAnimation anim = null;
-
         //ぶらんこ
         for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
-            anim = s2a.LoadActionSwing(i);
-            anim = s2a.LoadActionSwingStart(i);
+            s2a.LoadActionSwing(i);
+            s2a.LoadActionSwingStart(i);
         }
 
         //しかけ箱
         for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
-            anim = s2a.LoadActionBox(i);
-            anim = s2a.LoadActionBoxStart(i);
+            s2a.LoadActionBox(i);
+            s2a.LoadActionBoxStart(i);
         }
 
         //しかけガラス
         for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
-            anim = s2a.LoadActionGlass(i);
-            anim = s2a.LoadActionGlassStart(i);
+            s2a.LoadActionGlass(i);
+            s2a.LoadActionGlassStart(i);
         }
 
         //おふろ
         for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
-            anim = s2a.LoadActionBath(i);
-            anim = s2a.LoadActionBathStart(i);
+            s2a.LoadActionBath(i);
+            s2a.LoadActionBathStart(i);
         }
 
         //ソファ
         for (int i = 1; i < S2Animations.C_ACTION_MAX; i++) {
-            anim = s2a.LoadActionSofa(i);
-            anim = s2a.LoadActionSofaStart(i);
+            s2a.LoadActionSofa(i);
+            s2a.LoadActionSofaStart(i);
         }
     }
     

@@ -801,8 +801,7 @@ public class S2Animations : MonoBehaviour
 	/// </summary>
 	public SsAnimation GetObjAnim_Lv00( int objId )
 	{
-		SsAnimation anim = null;
-		return anim;
+		return null;
 	}
 	public SsAnimation GetObjAnim_Lv01( int objId )
 	{
@@ -1137,28 +1136,26 @@ public class S2Animations : MonoBehaviour
 	//　気づいたら各所であっちゃこっちゃなので、全部確保する
 	public void LoadAll()
 	{
-		// anim only receives return values so each Load call runs; the value itself is never read.
-		SsAnimation anim = null;
 		// 退避 +++++++++++++++++++
 			// ブランコ
 			for( int i=1; i<C_ACTION_MAX; i++ )
-			{			anim = LoadActionSwing( i );		anim = LoadActionSwingStart( i );		}
+			{			LoadActionSwing( i );		LoadActionSwingStart( i );		}
 
 			// 段ボール
 			for( int i=1; i<C_ACTION_MAX; i++ )
-			{			anim = LoadActionBox( i );			anim = LoadActionBoxStart( i );		}
+			{			LoadActionBox( i );			LoadActionBoxStart( i );		}
 
 			// ガラス
 			for( int i=1; i<C_ACTION_MAX; i++ )
-			{			anim = LoadActionGlass( i );			anim = LoadActionGlassStart( i );		}
+			{			LoadActionGlass( i );			LoadActionGlassStart( i );		}
 
 			// お風呂
 			for( int i=1; i<C_ACTION_MAX; i++ )
-			{			anim = LoadActionBath( i );			anim = LoadActionBathStart( i );		}
+			{			LoadActionBath( i );			LoadActionBathStart( i );		}
 
 			// ソファ
 			for( int i=1; i<C_ACTION_MAX; i++ )
-			{			anim = LoadActionSofa( i );			anim = LoadActionSofaStart( i );		}
+			{			LoadActionSofa( i );			LoadActionSofaStart( i );		}
 
 
 
@@ -1169,90 +1166,90 @@ public class S2Animations : MonoBehaviour
 		{
 			// Every Load call checks for a cached value first, so repeated calls across blocks add
 			// no extra loads.
-			anim = LoadLadderMake();		anim = LoadLadder(0);							// 子供 - 梯子 - 出現
+			LoadLadderMake();		LoadLadder(0);							// 子供 - 梯子 - 出現
 		}
 
 		if( d.OBJLV < 2 )
 		{
-			anim = LoadBaseMake(0);			anim = LoadBase(0);			anim = LoadBaseShadow(0);	anim = LoadLadder(0);	// 子供 - 梯子 - 出現
+			LoadBaseMake(0);			LoadBase(0);			LoadBaseShadow(0);	LoadLadder(0);	// 子供 - 梯子 - 出現
 		}
 		if( d.OBJLV < 3 )
 		{
-			anim = LoadBaseMake(1);			anim = LoadBase(1);			anim = LoadBaseShadow(1);	anim = LoadLadder(1);	// 子供 - 梯子 - 出現
+			LoadBaseMake(1);			LoadBase(1);			LoadBaseShadow(1);	LoadLadder(1);	// 子供 - 梯子 - 出現
 		}
 		if( d.OBJLV < 4 )
 		{
-			anim = LoadBaseMake(2);			anim = LoadBase(2);			anim = LoadBaseShadow(1);	anim = LoadLadder(1);	// 子供 - ベース - 出現
+			LoadBaseMake(2);			LoadBase(2);			LoadBaseShadow(1);	LoadLadder(1);	// 子供 - ベース - 出現
 
 		}
 		if( d.OBJLV < 5 )
 		{
-			anim = LoadBaseMake(3);			anim = LoadBase(3);			anim = LoadBaseShadow(2);	anim = LoadLadder(1);	// 子供 - ベース - 出現
+			LoadBaseMake(3);			LoadBase(3);			LoadBaseShadow(2);	LoadLadder(1);	// 子供 - ベース - 出現
 		}
 		if( d.OBJLV < 6 )
 		{
-			anim = LoadBaseMake(4);			anim = LoadBase(4);			anim = LoadBaseShadow(2);	anim = LoadLadder(1);	// 子供 - ベース - 出現
+			LoadBaseMake(4);			LoadBase(4);			LoadBaseShadow(2);	LoadLadder(1);	// 子供 - ベース - 出現
 		}
 		if( d.OBJLV < 7 )
 		{
-			anim = LoadBaseMake(5);			anim = LoadBase(5);			anim = LoadBaseShadow(3);	anim = LoadLadder(1);	// 子供 - ベース - 出現
+			LoadBaseMake(5);			LoadBase(5);			LoadBaseShadow(3);	LoadLadder(1);	// 子供 - ベース - 出現
 		}
 		if( d.OBJLV < 8 )
 		{
-			anim = LoadBaseMake(6);			anim = LoadBase(6);			anim = LoadBaseShadow(3);	anim = LoadBox();	anim = LoadLadder(1);	// 各物
+			LoadBaseMake(6);			LoadBase(6);			LoadBaseShadow(3);	LoadBox();	LoadLadder(1);	// 各物
 		}
 		if( d.OBJLV < 9 )
 		{
-			anim = LoadSwingMake();						anim = LoadBase(6);	anim = LoadBaseShadow(3);	anim = LoadBox();	anim = LoadLadder(1);	anim = LoadSwing();		// 各物
-			anim = LoadActionSwingStart(1);				anim = LoadActionSwing(1);	// 先行してアニメを全て確保する
+			LoadSwingMake();						LoadBase(6);	LoadBaseShadow(3);	LoadBox();	LoadLadder(1);	LoadSwing();		// 各物
+			LoadActionSwingStart(1);				LoadActionSwing(1);	// 先行してアニメを全て確保する
 		}
 		if( d.OBJLV < 10 )
 		{
-			anim = LoadBathMake();						anim = LoadBase(6);	anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadLadder(1);	anim = LoadSwing();		// 各物
-			anim = LoadActionBathStart(1);				anim = LoadActionBath(1);	// 先行してアニメを全て確保する
+			LoadBathMake();						LoadBase(6);	LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadLadder(1);	LoadSwing();		// 各物
+			LoadActionBathStart(1);				LoadActionBath(1);	// 先行してアニメを全て確保する
 		}
 		if( d.OBJLV < 11 )
 		{
-			anim = LoadSofaMake();						anim = LoadBase(6);	anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	// 各物
-			anim = LoadActionSofaStart(1);					anim = LoadActionSofa(1);	// 先行してアニメを全て確保する
+			LoadSofaMake();						LoadBase(6);	LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	// 各物
+			LoadActionSofaStart(1);					LoadActionSofa(1);	// 先行してアニメを全て確保する
 		}
 		if( d.OBJLV < 12 )
 		{
-			anim = LoadBaseMake(7);						anim = LoadBase(7);	anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	// 各物
+			LoadBaseMake(7);						LoadBase(7);	LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	// 各物
 		}
 
 		if( d.OBJLV < 13 )
 		{
-			anim = LoadBaseMake(8);						anim = LoadBase(8);	anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	// 各物
+			LoadBaseMake(8);						LoadBase(8);	LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	// 各物
 		}
 
 		if( d.OBJLV < 14 )
 		{
-			anim = LoadBaseMake(9);						anim = LoadBase(9);	anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadGlass();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	// 各物
+			LoadBaseMake(9);						LoadBase(9);	LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadGlass();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	// 各物
 		}
 
 		if( d.OBJLV < 15 )
 		{
 			// Base index 10 is loaded here for levels below 15, while GetObjAnim_Lv15..17 use base
 			// index 11; index 11 is loaded only on demand.
-			anim = LoadBaseMake(10);					anim = LoadBase(10);		anim = LoadRoof();		anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadGlass();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	anim=LoadRoofMake();	// 各物
+			LoadBaseMake(10);					LoadBase(10);		LoadRoof();		LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadGlass();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	LoadRoofMake();	// 各物
 		}
 
 		if( d.OBJLV < 16 )
 		{
-			anim = LoadFenceMake(0);					anim = LoadBase(10);		anim = LoadRoof();		anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadFence(0);	anim = LoadGlass();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	// 各物
+			LoadFenceMake(0);					LoadBase(10);		LoadRoof();		LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadFence(0);	LoadGlass();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	// 各物
 		}
 
 		if( d.OBJLV < 17 )
 		{
-			anim = LoadFenceMake(1);					anim = LoadBase(10);		anim = LoadRoof();		anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadFence(1);	anim = LoadGlass();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	// 各物
+			LoadFenceMake(1);					LoadBase(10);		LoadRoof();		LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadFence(1);	LoadGlass();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	// 各物
 		}
 
 		if( d.OBJLV < 18 )
 		{
 			// Nothing in these blocks loads the night, storm or destroy variants; they load lazily
 			// on first request.
-			anim = LoadFenceMake(2);					anim = LoadBase(10);		anim = LoadRoof();		anim = LoadBaseShadow(3);	anim = LoadBath();	anim = LoadBox();	anim = LoadFence(2);	anim = LoadGlass();	anim = LoadLadder(1);	anim = LoadSofa();	anim = LoadSwing();	anim = LoadTable();	// 各物
+			LoadFenceMake(2);					LoadBase(10);		LoadRoof();		LoadBaseShadow(3);	LoadBath();	LoadBox();	LoadFence(2);	LoadGlass();	LoadLadder(1);	LoadSofa();	LoadSwing();	LoadTable();	// 各物
 		}
 	}
     #endregion

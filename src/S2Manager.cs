@@ -668,7 +668,7 @@ public class S2Manager : GameScene {
 
 	void OnGUI() {
 		if(_storelink_view){
-			GUI.DrawTexture(_rect_view, (Texture)_texture);
+			GUI.DrawTexture(_rect_view, _texture);
 		}
 	}
 
@@ -1948,7 +1948,7 @@ public class S2Manager : GameScene {
 		effect.DispEndingText02(2);
 		yield return new WaitForSeconds(1);
 
-		SsAnimation _tree_destroy = a.LoadTreeDown();
+		a.LoadTreeDown();
 		yield return new WaitForSeconds(1);
 		effect.DelEndingText02();
 
@@ -1977,7 +1977,7 @@ public class S2Manager : GameScene {
 		effect.DispEndingText02(3);
 		yield return new WaitForSeconds(1);
 
-		SsAnimation _gh = a.LoadGhostAll2();
+		a.LoadGhostAll2();
 		yield return new WaitForSeconds(1);
 		effect.DelEndingText02();
 		ghost.StartAll2();
@@ -2105,12 +2105,12 @@ public class S2Manager : GameScene {
 		yield return new WaitForSeconds(2.5f);
 		
 		effect.DispEndingText02(4);
-		SsAnimation _gh2 = a.LoadGhostAll3();
+		a.LoadGhostAll3();
 
 		yield return new WaitForSeconds(1);
 		effect.DelEndingText02();
 
-		mc = GameObject.Find("Main Camera") as GameObject;			//maincamera
+		mc = GameObject.Find("Main Camera");			//maincamera
 		anim_mc = mc.GetComponent<Animation>();						//maincametaのanimation		
 		anim_mc.Play();
 		s.PlayQwake(myAudio);
