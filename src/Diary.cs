@@ -74,7 +74,7 @@ public class Diary : MonoBehaviour {
     public UISprite[] gauge_num;
 
 
-    public float maxSilder;
+    public float maxSlider;
 
 
     /// <summary>
@@ -128,14 +128,14 @@ public class Diary : MonoBehaviour {
     {
         if (state == STATUS.MAKING)
         {
-            // In MAKING the gauge rises by 0.01 per frame up to maxSilder, with the last step
+            // In MAKING the gauge rises by 0.01 per frame up to maxSlider, with the last step
             // clamped. The rate is per frame, so it depends on frame rate.
-            if (maxSilder > progress_bar.sliderValue)
+            if (maxSlider > progress_bar.sliderValue)
             {
                 progress_bar.sliderValue += 0.01f;
-                if (progress_bar.sliderValue >= maxSilder)
+                if (progress_bar.sliderValue >= maxSlider)
                 {
-                    progress_bar.sliderValue = maxSilder;
+                    progress_bar.sliderValue = maxSlider;
                 }
                 SetProgGauge(progress_bar.sliderValue);
             }
@@ -191,7 +191,7 @@ public class Diary : MonoBehaviour {
     public void ProgDispEvent()
     {
         SetProgDisp();
-        maxSilder = GetProgNum();
+        maxSlider = GetProgNum();
         progress_bar.sliderValue = GetProgPrevNum();
         SetProgGauge(progress_bar.sliderValue);
     }
@@ -263,11 +263,11 @@ public class Diary : MonoBehaviour {
         {
             gauge_num[0].spriteName = sprite_num[NUMBERNULL];
         }
-        string test = num.ToString("000");
+        string digits = num.ToString("000");
         // Starts at 1 because the hundreds digit was set above from num >= 100.
         for (int i = 1; i < GAUGEDIGIT; i++)
         {
-            int val = int.Parse(test.Substring(i, 1));
+            int val = int.Parse(digits.Substring(i, 1));
             gauge_num[i].spriteName = sprite_num[val];
             if (i == 1 && num < 100 && val == 0)
             {

@@ -22,7 +22,7 @@ public class EventObj : MonoBehaviour {
 	//
 	// Animationの変更
 	//
-	public void ChnageLevel()
+	public void ChangeLevel()
 	{
 		if( s2m.a.GetAnimObjLevel( ObjId ) != null )
 		{
@@ -57,11 +57,11 @@ public class EventObj : MonoBehaviour {
 	}
 
 	//
-	// Maikngコールバック
+	// Makingコールバック
 	//
 	public void MakingEnd(SsSprite sp)
 	{
-		s2m.MakeingEndNotice();
+		s2m.MakingEndNotice();
 		if( s2m.d.OBJLV == 2 || s2m.d.OBJLV == 3 )
 		{
 			// Mailbox, Pichanko があるレベルではzをずらす

@@ -610,6 +610,8 @@ public class S2Manager : GameScene {
 
 	void Update () {
 		if(_storelink_view && Input.GetMouseButtonUp(0)) {
+			// Screen positions are converted to GUI space, where y grows downward, so the touch
+			// matches the OnGUI rects.
 			Vector3 touchPos = new Vector3(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
 			if(_rect_back.Contains(touchPos)) {
@@ -982,10 +984,8 @@ public class S2Manager : GameScene {
 					// A child already playing at an object must be taken off it before being
 					// reassigned, or the object would keep counting it.
 					if(eventlax[i] != -1) {
-						{
-							eventlax[i] = -1;
-							ReleaseChild(target_id[i]);
-						}						
+						eventlax[i] = -1;
+						ReleaseChild(target_id[i]);
 					}
 					target_id[i] = id;
 					route_index[i] = 0;
@@ -1128,10 +1128,8 @@ public class S2Manager : GameScene {
 			}
 			
 			if(eventlax[i] != -1) {
-				{
-					eventlax[i] = -1;
-					ReleaseChild(target_id[i]);
-				}				
+				eventlax[i] = -1;
+				ReleaseChild(target_id[i]);
 			}
 			
 			target_id[i] = collect_id;
@@ -1284,7 +1282,7 @@ public class S2Manager : GameScene {
 	/// Saves the new levels only after the build animation ends. A restart mid-build therefore
 	/// reloads the previous level and replays the build.
 	/// </summary>
-	public void MakeingEndNotice() {
+	public void MakingEndNotice() {
 		PlayerPrefs.SetInt(".OBJECTLV", d.OBJLV);
 		PlayerPrefs.SetInt(".SCENARIOLV", d.LV);
 		PlayerPrefs.Save();
@@ -1602,17 +1600,17 @@ public class S2Manager : GameScene {
 	/// whose L_ATENTION flag is still 0.
 	/// </summary>
 	void ChangeObjLevel() {
-		_base.ChnageLevel();
-		roof.ChnageLevel();
-		base_shadow.ChnageLevel();
-		bath.ChnageLevel();
-		box.ChnageLevel();	
-		fence.ChnageLevel();
-		glass.ChnageLevel();
-		ladder.ChnageLevel();
-		sofa.ChnageLevel();
-		swing.ChnageLevel();
-		table.ChnageLevel();
+		_base.ChangeLevel();
+		roof.ChangeLevel();
+		base_shadow.ChangeLevel();
+		bath.ChangeLevel();
+		box.ChangeLevel();	
+		fence.ChangeLevel();
+		glass.ChangeLevel();
+		ladder.ChangeLevel();
+		sofa.ChangeLevel();
+		swing.ChangeLevel();
+		table.ChangeLevel();
 		
 		if (d.OBJLV == 18) {
 			SetStorm();
@@ -1692,8 +1690,6 @@ public class S2Manager : GameScene {
 
 		if(PlayerPrefs.GetInt(".F_EVENT_DONE" + d.LV, 0) == 1) {
 			forceEvent.SetActive(false);
-			// Screen positions are converted to GUI space, where y grows downward, so the touch
-			// matches the OnGUI rects.
 			event1.SetActive(false);
 			event2.SetActive(false);
 		} else {
